@@ -1,0 +1,4 @@
+public enum AdNetworkQueueType {
+	RoundRobin = 1,
+	Priority = 2,
+}
