@@ -137,10 +137,12 @@ public class SwitchCarScript : MonoBehaviour {
 		{
 			Up2.SetActive (false);
 			UpBeam.SetActive (true);
+			SC1 = true;
 		}      
 		if (SC2 == false) {
 			Up2.SetActive (false);
 			UpBeam.SetActive (true);
+			SC2 = true;
 		}
 			
 	}

@@ -60,7 +60,6 @@ public class TruckSandScript : MonoBehaviour {
 
 				TruckSand.animation ["down1"].speed = -1f;
 				TruckSand.animation.Play ("down1");
-				StartCoroutine (WaitForDown1 ());
 				Sand.GetComponent<SandPickScript> ().count = Sand.GetComponent<SandPickScript> ().count + 1;
 				BuckSand.SetActive (false);
 

@@ -107,6 +107,8 @@ public class JobTests {
 		Angle(-32.4f, sc.Bucket.transform.eulerAngles.x);
 		Assert.False(sc.UpBeam.activeSelf);
 		Assert.True(sc.DownBeam.activeSelf);
+		Touch(sc.LeftBase, "OnMouseDown", 0.1f);
+		Assert.False(sc.UpBeam.activeSelf);
 		Touch(sc.DownBeam, "OnMouseDown", 2);
 		Angle(0, sc.MainBeam.transform.eulerAngles.x);
 		Angle(0, sc.SmallBeam.transform.eulerAngles.x);
@@ -164,7 +166,7 @@ public class JobTests {
 		Assert.False(gp.InsideCamera.activeSelf);
 		Engine.Play(2);
 		Assert.Equal(sc.Car2, gp.selectedCar);
-		Assert.True(sc.MainBeam.transform.eulerAngles.x > 10);
+		Angle(10.8f, sc.MainBeam.transform.eulerAngles.x);
 	}
 
 	[Fact]
