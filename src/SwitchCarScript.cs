@@ -102,7 +102,7 @@ public class SwitchCarScript : MonoBehaviour {
 		UpBeam.GetComponent<DialogButton>().TouchDown_Click_Event += UpBeamClickListener;
 		UpBeam.GetComponent<DialogButton>().TouchUp_Click_Event += UpBeamUpClickListener;
 		DownBeam.GetComponent<DialogButton>().TouchDown_Click_Event += DownBeamClickListener;
-		DownBeam.GetComponent<DialogButton>().TouchUp_Click_Event += UDownBeamUpClickListener;
+		DownBeam.GetComponent<DialogButton>().TouchUp_Click_Event += DownBeamUpClickListener;
 	}
 
 	public void UpBeamClickListener(GameObject Sender)
@@ -123,7 +123,7 @@ public class SwitchCarScript : MonoBehaviour {
 		isDrop = true;
 		
 	}
-	public void UDownBeamUpClickListener(GameObject Sender)
+	public void DownBeamUpClickListener(GameObject Sender)
 	{
 	}
 
